@@ -43,7 +43,8 @@ namespace UnityEngine
 
         public static void Run(float seconds)
         {
-            for (int i = 0; i < Math.Round(seconds * 60); i++) Step();
+            int frames = (int)Math.Round(seconds * 60);
+            for (int i = 0; i < frames; i++) Step();
         }
 
         /// <summary>One frame: Start, trigger contacts, Update, due Invokes, coroutines and destroys.</summary>
