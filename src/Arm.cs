@@ -101,10 +101,12 @@ public class Arm : MonoBehaviour
             LineDrawMinus();                            //팔이 줄어드는 함수 호출
 
             // Retract until the scale drops below 0.3, matching the rest width Update snaps back
-            // to. Because the step is 10 per second, the last frame can land slightly under 0.3
-            // and the snap restores it exactly.
+            // to. Because the step is 10 per second, the last frame can land under 0.3, so the
+            // cached values go back to the rest pose here and the snap restores the transform.
             if (lineLength.x < 0.3)                     //팔 길이가 0.3보다 작으면
             {
+                lineLength = new Vector2(0.3f, 1f);             //팔 길이 기본값으로
+                linePosition = new Vector2(0.724f, 0.2f);       //팔 위치 기본값으로
                 armSoundOnce = false;                   //팔 늘어나는 소리 체크 해제
                 moveOn = false;                         //왕복운동도 해제
                 moveStart = false;                      //처음 팔 늘어나기 시작하는 곳으로 돌아가기

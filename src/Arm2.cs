@@ -100,6 +100,8 @@ public class Arm2 : MonoBehaviour
             // offset back exactly.
             if (lineLength.x < 0.3)                     //팔의 길이가 0.3보다 작으면
             {
+                lineLength = new Vector2(0.3f, 1f);             //팔 길이 기본값으로
+                linePosition = new Vector2(-0.71f, 0.2f);       //팔 위치 기본값으로
                 armSoundOnce = false;                   //팔 늘어나는 소리 체크 해제
                 moveOn = false;                         //왕복운동 해제
                 moveStart = false;                      //처음 팔 늘어나기 시작하는 곳으로 돌아가기

@@ -101,6 +101,8 @@ public class Arm3 : MonoBehaviour
             // idle reset at the top of Update.
             if (lineLength.y < 0.3)
             {
+                lineLength = new Vector2(1, 0.3f);
+                linePosition = new Vector2(0.187f, 0.721f);
                 armSoundOnce = false;
                 moveOn = false;
                 moveStart = false;

@@ -89,6 +89,8 @@ public class Arm4 : MonoBehaviour
             // Threshold 0.3 equals the rest length, so the cycle ends where it started.
             if (lineLength.y < 0.3)
             {
+                lineLength = new Vector2(1, 0.3f);
+                linePosition = new Vector2(-0.197f, -0.729f);
                 armSoundOnce = false;
                 moveOn = false;
                 moveStart = false;
