@@ -43,9 +43,6 @@ public class EnemyMove : MonoBehaviour
 
         Vector2 dir = (player.transform.position - transform.position).normalized;
 
-        float distance = Vector2.Distance(player.transform.position, transform.position);
-
-
         // 飄動偏移：加個體偏移
         float floatOffset = Mathf.Sin(Time.time * floatFrequency + initialOffset.x) * floatAmplitude;
 
