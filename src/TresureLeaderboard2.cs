@@ -33,7 +33,7 @@ public class TresureLeaderboard2: MonoBehaviour
 
     private class Record
     {
-        public int time;
+        public int stage;
     }
 
     private void LoadResults()
@@ -42,14 +42,14 @@ public class TresureLeaderboard2: MonoBehaviour
         int count = PlayerPrefs.GetInt("Leaderboard_Count", 0);
         for (int i = 0; i < count; i++)
         {
-            int time = PlayerPrefs.GetInt("Leaderboard_Time_" + i, 0);
+            int stage = PlayerPrefs.GetInt("Leaderboard_Time_" + i, 0);
             // Entries of zero or less are skipped, so after the next save the remaining ones are
             // rewritten under new indices.
-            if (time > 0)
+            if (stage > 0)
             {
                 Record record = new Record
                 {
-                    time = time
+                    stage = stage
                 };
 
                 records.Add(record);
@@ -74,15 +74,15 @@ public class TresureLeaderboard2: MonoBehaviour
         {
             // Stores the stage reached, one past the kill count: killNumber 4 is saved and shown
             // as "5 stage".
-            int elapsed = killNumber+1;
+            int stage = killNumber+1;
             // キルした瞬間のステージレベル（敵を倒した時に kill+1 しているよね。そのままを記録）
             teamStartTimes.Remove(teamId);
 
-            finalScore = elapsed;
+            finalScore = stage;
 
             Record record = new Record
             {
-                time = elapsed
+                stage = stage
             };
 
             records.Add(record);
@@ -93,16 +93,16 @@ public class TresureLeaderboard2: MonoBehaviour
 
     private void UpdateLeaderboardUI()
     {
-        // まずtime合計スコアで降順に並べ、無駄による誤差を吸収
+        // まずstage合計スコアで降順に並べ、無駄による誤差を吸収
         List<Record> sorted = new List<Record>(records);
         // Only the display is cut to ten; every record stays saved.
-        sorted = sorted.OrderByDescending(r => r.time).Take(10).ToList();
+        sorted = sorted.OrderByDescending(r => r.stage).Take(10).ToList();
 
         for (int i = 0; i < rankTexts.Length; i++)
         {
             if (i < sorted.Count)
             {
-                rankTexts[i].text = $"{sorted[i].time} stage";
+                rankTexts[i].text = $"{sorted[i].stage} stage";
             }
             else
             {
@@ -118,7 +118,7 @@ public class TresureLeaderboard2: MonoBehaviour
     {
         for (int i = 0; i < records.Count; i++)
         {
-            PlayerPrefs.SetInt("Leaderboard_Time_" + i, records[i].time);
+            PlayerPrefs.SetInt("Leaderboard_Time_" + i, records[i].stage);
         }
         PlayerPrefs.SetInt("Leaderboard_Count", records.Count);
         PlayerPrefs.Save();
