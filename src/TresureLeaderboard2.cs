@@ -94,9 +94,8 @@ public class TresureLeaderboard2: MonoBehaviour
     private void UpdateLeaderboardUI()
     {
         // まずstage合計スコアで降順に並べ、無駄による誤差を吸収
-        List<Record> sorted = new List<Record>(records);
         // Only the display is cut to ten; every record stays saved.
-        sorted = sorted.OrderByDescending(r => r.stage).Take(10).ToList();
+        List<Record> sorted = records.OrderByDescending(r => r.stage).Take(10).ToList();
 
         for (int i = 0; i < rankTexts.Length; i++)
         {
